@@ -1,0 +1,39 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using System.Windows.Data;
+using System.Globalization;
+
+namespace GarviRa.HSMSilverlight
+{
+	public partial class C2 : IValueConverter
+	{
+		/// <summary>
+		/// ConvertBack throws, so C2 fits one-way bindings only.
+		/// </summary>
+		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+		{
+			throw new NotImplementedException();
+		}
+	}
+	/// <summary>
+	/// Always returns Visible, whatever the value is.
+	/// </summary>
+	public class C1 : IValueConverter
+	{
+		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			return Visibility.Visible;
+		}
+
+		/// <summary>
+		/// ConvertBack throws, so this converter fits one-way bindings only.
+		/// </summary>
+		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
