@@ -32,8 +32,8 @@ namespace GarviRa.Web
 	        }
             
             // Only the top level of each folder is copied and the patterns are non-recursive, so
-            // nested files are skipped.
-            files=Directory.GetFiles(Path.Combine(source,"images"),"*.png");
+            // nested files are skipped. The match ignores case, as on Windows: machine0.PNG is one.
+            files=Directory.GetFiles(Path.Combine(source,"images"),"*.png", new EnumerationOptions { MatchCasing = MatchCasing.CaseInsensitive });
 
             foreach(string file in files)
             {
