@@ -11,6 +11,14 @@ namespace GarviRa.HSMSilverlight
 	public partial class C2 : IValueConverter
 	{
 		/// <summary>
+		/// Visible for true, Collapsed for anything else.
+		/// </summary>
+		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			return true.Equals(value) ? Visibility.Visible : Visibility.Collapsed;
+		}
+
+		/// <summary>
 		/// ConvertBack throws, so C2 fits one-way bindings only.
 		/// </summary>
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
