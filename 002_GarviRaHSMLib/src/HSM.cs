@@ -27,19 +27,31 @@ namespace GarviRa.HSMLib
         public bool IsUI { get; set; }
 
         /// <summary>
-        /// The statement forms of one language: first branch, next branch, end of the chain,
-        /// _trans declaration, _trans set, guarded block, condition, end of block, return,
-        /// assignment, true, false.
+        /// The statement forms of one language.
         /// </summary>
-        static readonly string[] CSharp = { "if (_s=={0}) {{", "}} else\nif (_s=={0}) {{", "} else\nreturn;", "bool _trans = false;", "_trans = true;", "if (!_trans{0}) {{", " && ({0})", "}", "return;", "{0} = {1};", "true", "false" };
-        static readonly string[] UI = { "if (_s == {0}) {{ ", "}}\nelse\nif (_s == {0}) {{ ", "}", "bool _trans = false;", "_trans = true;", "if (!_trans{0}) {{", " && ({0})", "}", "return;", "{0} = {1};", "true", "false" };
-        static readonly string[] VB = { "If _s = {0} Then", "ElseIf _s = {0} Then", "Else\n  Return\nEnd If", "Dim _trans As Boolean = False", "_trans = True", "If Not _trans{0} Then", " AndAlso ({0})", "End If", "Return", "{0} = {1}", "True", "False" };
+        class Syntax
+        {
+            public string First, Next, End, Declare, Take, Try, And, Close, Return, Assign, True, False;
+
+            public Syntax Branches(string first, string next, string end)
+            {
+                Syntax syntax = (Syntax)MemberwiseClone();
+                syntax.First = first;
+                syntax.Next = next;
+                syntax.End = end;
+                return syntax;
+            }
+        }
+
+        static readonly Syntax CSharp = new Syntax { First = "if (_s=={0}) {{", Next = "}} else\nif (_s=={0}) {{", End = "} else\nreturn;", Declare = "bool _trans = false;", Take = "_trans = true;", Try = "if (!_trans{0}) {{", And = " && ({0})", Close = "}", Return = "return;", Assign = "{0} = {1};", True = "true", False = "false" };
+        static readonly Syntax UI = CSharp.Branches("if (_s == {0}) {{ ", "}}\nelse\nif (_s == {0}) {{ ", "}");
+        static readonly Syntax VB = new Syntax { First = "If _s = {0} Then", Next = "ElseIf _s = {0} Then", End = "Else\n  Return\nEnd If", Declare = "Dim _trans As Boolean = False", Take = "_trans = True", Try = "If Not _trans{0} Then", And = " AndAlso ({0})", Close = "End If", Return = "Return", Assign = "{0} = {1}", True = "True", False = "False" };
 
         List<Transition> transitions;
         List<State> states;
         List<State> leaves;
         List<Method> methods;
-        string[] syntax;
+        Syntax syntax;
         string indent;
         List<string> lines;
 
@@ -75,6 +87,8 @@ namespace GarviRa.HSMLib
             type.Comments.Add(new CodeCommentStatement("auto generated type"));
             CodeConstructor ctor = new CodeConstructor { Attributes = MemberAttributes.Public };
             Region(ctor, "instance");
+            // CodeDom writes snippet statements from the first column: each line carries its own
+            // indentation, three levels for a member's body.
             lines = new List<string>();
             Enter(start, 3, false);
             ctor.Statements.AddRange(lines.Select(l => new CodeSnippetStatement(l)).ToArray());
@@ -144,30 +158,30 @@ namespace GarviRa.HSMLib
 
         void WriteMethod(Method m, int depth)
         {
-            string branch = syntax[0];
+            string branch = syntax.First;
             foreach (State leaf in leaves)
             {
                 List<Transition> list = Leaving(leaf, m);
                 if (list.Count == 0)
                     continue;
                 Add(depth, string.Format(branch, leaves.IndexOf(leaf)));
-                branch = syntax[1];
+                branch = syntax.Next;
                 if (list.Count == 1 && list[0].Condition == null)
                 {
                     WriteTransition(list[0], leaf, depth + 1);
                     continue;
                 }
                 // Tried in list order: the first whose condition holds, or that has none, is taken.
-                Add(depth + 1, syntax[3]);
+                Add(depth + 1, syntax.Declare);
                 foreach (Transition t in list)
                 {
-                    Add(depth + 1, string.Format(syntax[5], t.Condition == null ? "" : string.Format(syntax[6], t.Condition)));
-                    Add(depth + 2, syntax[4]);
+                    Add(depth + 1, string.Format(syntax.Try, t.Condition == null ? "" : string.Format(syntax.And, t.Condition)));
+                    Add(depth + 2, syntax.Take);
                     WriteTransition(t, leaf, depth + 2);
-                    Add(depth + 1, syntax[7]);
+                    Add(depth + 1, syntax.Close);
                 }
             }
-            Add(depth, syntax[2]);
+            Add(depth, syntax.End);
         }
 
         void WriteTransition(Transition t, State leaf, int depth)
@@ -181,7 +195,7 @@ namespace GarviRa.HSMLib
             if (t.To == null)
             {
                 if (t.Action == null && !IsUI)
-                    Add(depth, syntax[8]);
+                    Add(depth, syntax.Return);
                 return;
             }
             if (IsUI)
@@ -197,17 +211,17 @@ namespace GarviRa.HSMLib
         /// </summary>
         void Enter(State s, int depth, bool raise)
         {
-            Add(depth, string.Format(syntax[9], "_s", leaves.IndexOf(s)));
+            Add(depth, string.Format(syntax.Assign, "_s", leaves.IndexOf(s)));
             if (IsUI)
                 Add(depth, "Events.Add(\"// => -> " + Label(s) + "\");");
             if (IsUI || IsShowStateName)
-                Add(depth, string.Format(syntax[9], "StateLabel", "\"" + Label(s) + "\""));
+                Add(depth, string.Format(syntax.Assign, "StateLabel", "\"" + Label(s) + "\""));
             if (IsUI)
                 Add(depth, "Events.Add(\"// => enter action " + Label(s) + "\");");
             if (IsUI || IsCan)
                 for (int k = 0; k < methods.Count; k++)
                 {
-                    Add(depth, string.Format(syntax[9], "Can_Method" + k, Leaving(s, methods[k]).Count > 0 ? syntax[10] : syntax[11]));
+                    Add(depth, string.Format(syntax.Assign, "Can_Method" + k, Leaving(s, methods[k]).Count > 0 ? syntax.True : syntax.False));
                     if (IsUI && raise)
                         Add(depth, "Method" + k + "_Command.RaiseCanExecuteChanged();");
                 }
