@@ -51,11 +51,11 @@ namespace GarviRa.HSMLib {
             this.linesOfXml = File.ReadAllLines(xmlFile).ToList();
 
             SingleParser currentParser = null;
-            XmlTextReader reader = new XmlTextReader(xmlFile);
+            using (XmlTextReader reader = new XmlTextReader(xmlFile)) {
             // With no resolver, external DTDs and entities are not fetched.
             reader.XmlResolver = null;
 
-            while (reader.Read()) {
+            while (!reader.EOF) {
                 while (reader.Read()) {
                     switch (reader.NodeType) {
                         case XmlNodeType.EndElement: {
@@ -273,6 +273,7 @@ namespace GarviRa.HSMLib {
                     }
                 }
 
+            }
             }
         }
 

@@ -35,10 +35,10 @@ namespace GarviRa.HSMConsole {
         _s = 0;
       } else
       if (_s==4) {
-        _s = 0;
+        _s = 2;
       } else
       if (_s==5) {
-        _s = 0;
+        _s = 2;
       } else
       return;
     }

@@ -57,5 +57,18 @@ namespace GarviRa.HSMTests
             q.K();
             Assert.AreEqual(2, q.k);
         }
+
+        [TestMethod]
+        public void TestMethod3()
+        {
+            // 01100 occurs twice in 011011001100: after 0110 and after a match, a 1 keeps 01.
+            Pattern1 p = new Pattern1();
+            foreach (char bit in "011011001100")
+            {
+                if (bit == '0') p.p0();
+                else p.p1();
+            }
+            Assert.AreEqual(2, p.count);
+        }
     }
 }

@@ -118,12 +118,12 @@ namespace GarviRa.HSMSamples
             // Only this step, reaching the state named "01100", runs the Trouve() action; every
             // other transition only changes state.
             Transition s0110tos01100 = new Transition(P0, s0110, s01100) { Action = "Trouve();" };
-            Transition s0110tos = new Transition(P1, s0110, S);
+            Transition s0110tos01 = new Transition(P1, s0110, s01);
             Transition s01100tos0 = new Transition(P0, s01100, s0);
-            Transition s01100tos = new Transition(P1, s01100, S);
+            Transition s01100tos01 = new Transition(P1, s01100, s01);
 
             HSM h = new HSM();
-            h.Build(consoleNamespace, "Pattern1", new List<Transition>() { Stos0, s0tos01, s01tos011, s011tos, stos00, s00tos00, s01tos010, s011tos0110, s0110tos01100, s0110tos, s01100tos0, s01100tos }, S, consolePath);
+            h.Build(consoleNamespace, "Pattern1", new List<Transition>() { Stos0, s0tos01, s01tos011, s011tos, stos00, s00tos00, s01tos010, s011tos0110, s0110tos01100, s0110tos01, s01100tos0, s01100tos01 }, S, consolePath);
         }
 
         private static void BuildConditions()
