@@ -86,11 +86,11 @@ namespace GarviRa.HSMSamples
 
             // K has a transition only from B, so calling K while in A leaves no transition defined
             // for the generated code to take.
-            Transition Btost = new Transition(K, B) { Action = "k++;" };
+            Transition BtoB = new Transition(K, B) { Action = "k++;" };
 
 
             HSM h = new HSM();
-            h.Build(consoleNamespace, "TestSwitch1", new List<Transition>() {AtoB, BtoA, Btost}, A, consolePath);
+            h.Build(consoleNamespace, "TestSwitch1", new List<Transition>() {AtoB, BtoA, BtoB}, A, consolePath);
         }
 
         private static void BuildPattern1()
@@ -106,14 +106,14 @@ namespace GarviRa.HSMSamples
             Method P0 = new Method("p0");
 
             // Two-argument transitions name only a method and a source state, giving a transition
-            // that leaves the machine in the same state; Stos0 and s00tos00 use this form.
-            Transition Stos0 = new Transition(P1, S);
+            // that leaves the machine in the same state; StoS and s0tos0 use this form.
+            Transition StoS = new Transition(P1, S);
             Transition s0tos01 = new Transition(P1, s0, s01);
             Transition s01tos011 = new Transition(P1, s01, s011);
-            Transition s011tos = new Transition(P1, s011, S);
-            Transition stos00 = new Transition(P0, S, s0);
-            Transition s00tos00 = new Transition(P0, s0);
-            Transition s01tos010 = new Transition(P0, s01, s0);
+            Transition s011toS = new Transition(P1, s011, S);
+            Transition Stos0 = new Transition(P0, S, s0);
+            Transition s0tos0 = new Transition(P0, s0);
+            Transition s01tos0 = new Transition(P0, s01, s0);
             Transition s011tos0110 = new Transition(P0, s011, s0110);
             // Only this step, reaching the state named "01100", runs the Trouve() action; every
             // other transition only changes state.
@@ -123,7 +123,7 @@ namespace GarviRa.HSMSamples
             Transition s01100tos01 = new Transition(P1, s01100, s01);
 
             HSM h = new HSM();
-            h.Build(consoleNamespace, "Pattern1", new List<Transition>() { Stos0, s0tos01, s01tos011, s011tos, stos00, s00tos00, s01tos010, s011tos0110, s0110tos01100, s0110tos01, s01100tos0, s01100tos01 }, S, consolePath);
+            h.Build(consoleNamespace, "Pattern1", new List<Transition>() { StoS, s0tos01, s01tos011, s011toS, Stos0, s0tos0, s01tos0, s011tos0110, s0110tos01100, s0110tos01, s01100tos0, s01100tos01 }, S, consolePath);
         }
 
         private static void BuildConditions()
@@ -158,11 +158,11 @@ namespace GarviRa.HSMSamples
 
             Method F = new Method("Px");
 
-            Transition OtoR = new Transition(F, A, B);
-            Transition RtoO = new Transition(F, B, A);
+            Transition AtoB = new Transition(F, A, B);
+            Transition BtoA = new Transition(F, B, A);
             
             HSM h = new HSM();
-            h.Build(consoleNamespace, "Strategy", new List<Transition>() { OtoR, RtoO }, A, consolePath);
+            h.Build(consoleNamespace, "Strategy", new List<Transition>() { AtoB, BtoA }, A, consolePath);
         }
 
         private static void BuildSwitchVB()
@@ -255,12 +255,12 @@ namespace GarviRa.HSMSamples
 
             Transition AtoB = new Transition(f, A, B);
             Transition BtoA = new Transition(g, B, A);
-            Transition BtoSt2 = new Transition(h, B);
+            Transition BtoB = new Transition(h, B);
 
             // IsUI targets the Silverlight project, whose class is also named "Switch" but lives
             // in another namespace.
             HSM h2 = new HSM() { IsUI = true };
-            h2.Build(silverlightNamespace, "Switch", new List<Transition>() { AtoB, BtoA, BtoSt2 }, A, silverlightPath);
+            h2.Build(silverlightNamespace, "Switch", new List<Transition>() { AtoB, BtoA, BtoB }, A, silverlightPath);
         }
 
         private static void BuildSilver2()
@@ -279,9 +279,9 @@ namespace GarviRa.HSMSamples
             Method f = new Method("f0");
             Method g = new Method("f1");
 
-            Transition AtoA = new Transition(f, A, B);
-            Transition AtoB = new Transition(f, B, C);
-            Transition AtoC = new Transition(f, C, A);
+            Transition AtoB = new Transition(f, A, B);
+            Transition BtoC = new Transition(f, B, C);
+            Transition CtoA = new Transition(f, C, A);
 
             Transition DtoE = new Transition(g, D, E);
 
@@ -289,7 +289,7 @@ namespace GarviRa.HSMSamples
             HSM h = new HSM() { IsUI = true };
             // Only A is given as the start state, although the parent D is the source of a
             // transition as well.
-            h.Build(silverlightNamespace, "H1", new List<Transition>() { AtoA, AtoB, AtoC, DtoE }, A, silverlightPath);
+            h.Build(silverlightNamespace, "H1", new List<Transition>() { AtoB, BtoC, CtoA, DtoE }, A, silverlightPath);
         }
     }
 }
