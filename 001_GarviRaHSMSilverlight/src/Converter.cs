@@ -8,7 +8,7 @@ using System.Globalization;
 
 namespace GarviRa.HSMSilverlight
 {
-	public partial class C2 : IValueConverter
+	public partial class BoolToVisibilityConverter : IValueConverter
 	{
 		/// <summary>
 		/// Visible for true, Collapsed for anything else.
@@ -19,7 +19,7 @@ namespace GarviRa.HSMSilverlight
 		}
 
 		/// <summary>
-		/// ConvertBack throws, so C2 fits one-way bindings only.
+		/// ConvertBack throws, so BoolToVisibilityConverter fits one-way bindings only.
 		/// </summary>
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
@@ -29,7 +29,7 @@ namespace GarviRa.HSMSilverlight
 	/// <summary>
 	/// Always returns Visible, whatever the value is.
 	/// </summary>
-	public class C1 : IValueConverter
+	public class VisibleConverter : IValueConverter
 	{
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
