@@ -36,9 +36,7 @@ namespace GarviRa.HSMSilverlight
         {
             // The result is not stored; the delegate runs on every query, so it should be cheap
             // and free of side effects. A null delegate makes this call throw.
-            bool newCanExecute = this.canExecute(parameter);
-
-            return newCanExecute;
+            return this.canExecute(parameter);
         }
 
         /// <summary>
