@@ -44,8 +44,7 @@ namespace GarviRa.HSMLib {
         /// </summary>
         public string From2Points() {
             var range = linesOfXml.Where((s, i) => i >= line1 - 1 && i <= line2 - 1);
-            var buildText = string.Join("\n", range);
-            return buildText;
+            return string.Join("\n", range);
         }
         public void Start(string xmlFile) {
             this.linesOfXml = File.ReadAllLines(xmlFile).ToList();
@@ -74,18 +73,18 @@ namespace GarviRa.HSMLib {
                                                 List<Transition>();
                                             foreach (XmlTransition xt in currentParser.xmlTransitions) {
                                                 transitions.Add(new Transition(GetMethod(xt.MethodId, currentParser), GetState(xt.From, currentParser), GetState(xt.To, currentParser)) {
-                                                    Condition = xt.Condition != null ? xt.Condition : null,
-                                                    Action = xt.Action != null ? xt.Action : null,
+                                                    Condition = xt.Condition,
+                                                    Action = xt.Action,
                                                     Index = xt.Index != null ? int.Parse(xt.Index) : 0
                                                 });
                                             }
                                             // line1 and line2 are shared by all elements, so the
                                             // slice has to be taken here, before the next hsm
                                             // element resets line1.
-                                            PseudoCode bc = currentParser.GetGenerator(From2Points());
-                                            bc.BuildPseudo(transitions, currentParser.startup);
+                                            PseudoCode generator = currentParser.GetGenerator(From2Points());
+                                            generator.BuildPseudo(transitions, currentParser.startup);
 
-                                            bc.GenerateCode();
+                                            generator.GenerateCode();
                                             break;
                                         }
                                 }

@@ -8,11 +8,11 @@ namespace GarviRa.HSMLib
     /// </summary>
     public class SingleParser
     {
-       private PseudoCode bc;
+       private PseudoCode generator;
        public PseudoCode Generator
     {
-	    get { return bc;}
-	    set { bc = value;}
+	    get { return generator;}
+	    set { generator = value;}
     }
        /// <summary>
        /// Language match is exact and case-sensitive. A null language throws here, and any other
