@@ -43,7 +43,7 @@ namespace GarviRa.HSMTests
         [TestMethod]
         public void TestMethod2()
         {
-            // Seven K and three F calls must end with k at 2; the assertion depends on this exact
+            // Six K and three F calls must end with k at 2; the assertion depends on this exact
             // order of events.
             TestSwitch1 q = new TestSwitch1();
             q.K();
