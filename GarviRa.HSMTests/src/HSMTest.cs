@@ -71,11 +71,11 @@ namespace GarviRa.HSMTests
             List<Transition> list = new List<Transition>() { new Transition(f, A, B), new Transition(f, B, C), new Transition(f, C, A), new Transition(g, D, E) };
             new HSM() { IsUI = true }.Build("GarviRa.HSMSilverlight", "H1", list, A, dir);
 
-            // 001 holds an earlier output of the generator, with comments added by hand.
+            // GarviRa.HSMSilverlight holds an earlier output of the generator, with comments added by hand.
             string root = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "001_GarviRaHSMSilverlight")))
+            while (!Directory.Exists(Path.Combine(root, "GarviRa.HSMSilverlight")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string[] expected = File.ReadAllLines(Path.Combine(root, "001_GarviRaHSMSilverlight", "src", "H1.cs"))
+            string[] expected = File.ReadAllLines(Path.Combine(root, "GarviRa.HSMSilverlight", "src", "H1.cs"))
                 .Where(l => !l.TrimStart().StartsWith("// ") && !l.TrimStart().StartsWith("///")).ToArray();
             CollectionAssert.AreEqual(expected, Read("H1.cs").TrimEnd('\n').Split('\n'));
 
